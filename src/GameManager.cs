@@ -577,9 +577,10 @@ public class GameManager : Singleton<GameManager>
 
 	private void LoadCloudData()
 	{
-		// The handler is only attached here. It does not set gameStatus, so GameStatus stays null
-		// until CloudLoadingIsDone falls back to LoadLocalData.
+		// The handler is attached before the load starts; a failed load falls back to LoadLocalData
+		// in CloudLoadingIsDone, which sets gameStatus.
 		cloudSaveManager.onCloudLoadingDone += new CloudLoadingDone(CloudLoadingIsDone);
+		cloudSaveManager.Load();
 	}
 
 	private void LoadLocalData()
@@ -647,6 +648,14 @@ public class GameManager : Singleton<GameManager>
 
 	private void OnGUI()
 	{
+	}
+
+	/// <summary>
+	/// Writes the saved properties, so the detected language and quality are kept for later launches.
+	/// </summary>
+	private void OnApplicationQuit()
+	{
+		saveManger.Save(gameStatus.savedProperties);
 	}
 
     /// <summary>

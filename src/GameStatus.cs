@@ -8,9 +8,9 @@ public class GameStatus
 	public SavedProperties savedProperties;
 
 	public SavedPacks savedPacks;
-    public CarUpgrade carUpgrade;
+    public CarUpgrade carUpgrade = new CarUpgrade();
 
-    public CurrentLevelProperties currentLevelProperties;
+    public CurrentLevelProperties currentLevelProperties = new CurrentLevelProperties();
 
     public void LoadGameStatus(SavedProperties _savedProperties, SavedPacks _savedPacks)
     {
@@ -28,5 +28,15 @@ public class GameStatus
 	public SavedPacks GetSavedPacks()
 	{
 		return savedPacks;
+	}
+
+	public int GetTotalCoins()
+	{
+		return savedProperties.totalCoins;
+	}
+
+	public CurrentLevelProperties GetCurretnLevelProperties()
+	{
+		return currentLevelProperties;
 	}
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// Popup with the first-time guide.
+/// </summary>
+public class GuidePop : PanelView
+{
+	public static GuidePop Instance { get { return current as GuidePop; } }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Shown at the level's end: NextButton starts the next level, MenuButton goes to the title.
+/// </summary>
+public class InGameLevelCompletedPopUp : PanelView
+{
+	public static InGameLevelCompletedPopUp Instance { get { return current as InGameLevelCompletedPopUp; } }
+
+	public override void PerformClickActions(GameObject button)
+	{
+		if (button.transform.IsChildOf(transform) && button.name == AllButtons.NextButton.ToString())
+		{
+			Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties().currentLevel++;
+			LoadScene(SceneNames.Level, MenuInterfaces.InGameInterface);
+		}
+		base.PerformClickActions(button);
+	}
+}
