@@ -10,7 +10,7 @@ public class ExitConfirmationPopup : PanelView
 	public override void PerformClickActions(GameObject button)
 	{
 		base.PerformClickActions(button);
-		if (button.transform.IsChildOf(transform) && button.name == AllButtons.YesButton.ToString())
+		if (IsOwnButton(button, AllButtons.YesButton))
 		{
 			Singleton<GameManager>.Instance.ExitGame();
 		}

@@ -9,7 +9,7 @@ public class InGameLevelCompletedPopUp : PanelView
 
 	public override void PerformClickActions(GameObject button)
 	{
-		if (button.transform.IsChildOf(transform) && button.name == AllButtons.NextButton.ToString())
+		if (IsOwnButton(button, AllButtons.NextButton))
 		{
 			Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties().currentLevel++;
 			LoadScene(SceneNames.Level, MenuInterfaces.InGameInterface);

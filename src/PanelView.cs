@@ -94,22 +94,24 @@ public class PanelView : GenericInterfaceView
 	public override void PerformClickActions(GameObject button)
 	{
 		base.PerformClickActions(button);
-		if (!button.transform.IsChildOf(transform))
-		{
-			return;
-		}
-		if (button.name == AllButtons.BackButton.ToString())
+		if (IsOwnButton(button, AllButtons.BackButton))
 		{
 			Close();
 		}
-		if (button.name == AllButtons.RestartButton.ToString())
+		if (IsOwnButton(button, AllButtons.RestartButton))
 		{
 			LoadScene(SceneNames.Level, MenuInterfaces.InGameInterface);
 		}
-		if (button.name == AllButtons.MenuButton.ToString())
+		if (IsOwnButton(button, AllButtons.MenuButton))
 		{
 			LoadScene(SceneNames.TitleScreen, MenuInterfaces.TitleScreenInterface);
 		}
+	}
+
+	/// <summary>True for this panel's own button of that name, not one of a panel beneath.</summary>
+	protected bool IsOwnButton(GameObject button, AllButtons buttonName)
+	{
+		return button.transform.IsChildOf(transform) && button.name == buttonName.ToString();
 	}
 
 	/// <summary>Over the HUD, closing also lets the level's time run again.</summary>

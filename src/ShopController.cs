@@ -10,7 +10,7 @@ public class ShopController : PanelView
 	public override void PerformClickActions(GameObject button)
 	{
 		base.PerformClickActions(button);
-		if (button.transform.IsChildOf(transform) && button.name == AllButtons.ShopItem.ToString())
+		if (IsOwnButton(button, AllButtons.ShopItem))
 		{
 			string item = "item" + buttons.IndexOf(button.transform);
 			Debug.Log(item + (Unibiller.Buy(item) ? " bought" : " not bought"));

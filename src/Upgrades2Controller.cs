@@ -17,7 +17,7 @@ public class Upgrades2Controller : PanelView
 		{
 			chosenItem = buttons.IndexOf(button.transform);
 		}
-		if (button.transform.IsChildOf(transform) && button.name == AllButtons.BuyButton.ToString())
+		if (IsOwnButton(button, AllButtons.BuyButton))
 		{
 			CarUpgrade carUpgrade = Singleton<GameManager>.Instance.GetGameStatus().carUpgrade;
 			if (panelType == PanelType.UpGrade2Buy)
