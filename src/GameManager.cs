@@ -369,8 +369,8 @@ public class GameManager : Singleton<GameManager>
 
 	/// <summary>
 	/// The missing-service checks only log errors and do not stop the method. Later steps need
-	/// gameStatus, which is set only by LoadLocalData, so the local-save path is the one that
-	/// leaves the manager usable.
+	/// gameStatus, which is set only by LoadLocalData; the cloud path reaches it when the cloud load
+	/// fails.
 	/// </summary>
 	public void StartGameManager()
 	{

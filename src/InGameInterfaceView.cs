@@ -10,6 +10,7 @@ using System.Collections.Generic;
 public class InGameInterfaceView : GenericInterfaceView
 {
 	TextMesh lifeText, coinsText, timeText, XPText;
+	Color timeColor;
 	ICar playerController;
 	TimeManager timeManager;
 	
@@ -45,6 +46,8 @@ public class InGameInterfaceView : GenericInterfaceView
 		Button1 = transform.Find ("TransformButtons/GunButton");
 		Button2 = transform.Find ("TransformButtons/DrillButton");
 		Button3 = transform.Find ("TransformButtons/HelicopterButton");
+		// InitBoxButtonList uses the controller at once, before the coroutine above may have got it.
+		inGameInterfaceController = GetComponent<InGameInterfaceController> ();
 		// Must run after Button1..3 are found above, because InitBoxButtonList copies those
 		// references into the selection lists.
 		InitGameJoyHand ();
@@ -93,6 +96,7 @@ public class InGameInterfaceView : GenericInterfaceView
 		lifeText=GameObject.Find("HealthText").GetComponent<TextMesh>();
 		coinsText=GameObject.Find("CoinsText").GetComponent<TextMesh>();
 		timeText=GameObject.Find("TimeText").GetComponent<TextMesh>();
+		timeColor=timeText.color;
 		XPText=GameObject.Find("XPText").GetComponent<TextMesh>();
 		healthBar=GameObject.Find("Health_Bar");
 		coinsText.text=LevelController.coinsLocal.ToString();
@@ -162,6 +166,7 @@ public class InGameInterfaceView : GenericInterfaceView
 			timeText.color=Color.red;
 			timeText.text=timeManager.GetFormatedTime();
 		}else{
+			timeText.color=timeColor;
 			timeText.text=timeManager.GetFormatedTime();
 		}
 		coinsText.text=(totalCoins+LevelController.coinsLocal).ToString();

@@ -34,6 +34,7 @@ public class LevelController : Singleton<LevelController>
 	private void Start()
 	{
 		carLife = 100f;
+		PlayerInputView.currentTransformTaste = 1;
 		GameObject truck = GameObject.Find("Truck");
 		playerInput = new PlayerInputController();
 		SetCar(truck.AddComponent<GenericCar>());

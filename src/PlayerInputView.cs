@@ -13,6 +13,7 @@ public class PlayerInputView : MonoBehaviour
 	private ILoader assetsLoader;
 	private SliderPlayerController accelerationSlider;
 	private bool playerInputViewIsActive;
+	private int lastDpad;
 	/// <summary>
 	/// Compared with number keys 1 to 4 so the key for the current form is ignored.
 	/// </summary>
@@ -190,8 +191,8 @@ public class PlayerInputView : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// After a transform reverses, the tapped button becomes TruckButton and the rest get their
-	/// original names back, so there is always a way back to the truck.
+	/// After a transform reverses, the tapped button (or the one its number key names) becomes
+	/// TruckButton and the rest get their original names back, so there is always a way back to the truck.
 	/// </summary>
 	private void ChangeButton(int currentTransform , int oldTransform)
 	{
@@ -423,18 +424,22 @@ public class PlayerInputView : MonoBehaviour
 		
 		if(Input.GetKeyDown(KeyCode.Alpha1) && currentTransformTaste!=1 )
 		{
+			currentTransformButton=Array.Find(buttons, b => b.name == TransformButtons.TruckButton.ToString());
 			playerInputController.TriggerScreenControllClickedEvent(Keys.transformTruck);
 		}
 		if(Input.GetKeyDown(KeyCode.Alpha2) && currentTransformTaste!=2 )
 		{
+			currentTransformButton=Array.Find(buttons, b => b.name == TransformButtons.GunButton.ToString());
 			playerInputController.TriggerScreenControllClickedEvent(Keys.transformGun);
 		}
 		if(Input.GetKeyDown(KeyCode.Alpha3)&& currentTransformTaste!=3 )
 		{
+			currentTransformButton=Array.Find(buttons, b => b.name == TransformButtons.DrillButton.ToString());
 			playerInputController.TriggerScreenControllClickedEvent(Keys.transformDrill);
 		}
 		if(Input.GetKeyDown(KeyCode.Alpha4)&& currentTransformTaste!=4 )
 		{
+			currentTransformButton=Array.Find(buttons, b => b.name == TransformButtons.HelicopterButton.ToString());
 			playerInputController.TriggerScreenControllClickedEvent(Keys.Helicopter);
 		}
 			
@@ -446,15 +451,16 @@ public class PlayerInputView : MonoBehaviour
 			playerInputController.TriggerScreenControllReleasedEvent(Keys.fire);
 		}
 		
-		// With the stick centred, release fires every frame, ending any held brake or throttle.
-		if(Input.GetKeyUp(KeyCode.LeftArrow)||GameControlller.dpad==0)
+		// The stick leaving a side releases the brake or throttle it held, once.
+		if(Input.GetKeyUp(KeyCode.LeftArrow)||(lastDpad==-1&&GameControlller.dpad!=-1))
 		{
 			playerInputController.TriggerScreenControllReleasedEvent(Keys.down);
 		}
-		if(Input.GetKeyUp(KeyCode.RightArrow)||GameControlller.dpad==0)
+		if(Input.GetKeyUp(KeyCode.RightArrow)||(lastDpad==1&&GameControlller.dpad!=1))
 		{
 			playerInputController.TriggerScreenControllReleasedEvent(Keys.up);
 		}
+		lastDpad=GameControlller.dpad;
 		//fire1 pc up
 		if(Input.GetKeyUp(KeyCode.Space))
 		{

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +40,17 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
+	public void KeyStickAndButtonSendOneReleaseWhenLetGo()
+	{
+		StartLevel();
+		IPlayerInput input = (IPlayerInput)typeof(LevelController).GetField("playerInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LevelController.Instance);
+		List<Keys> released = new List<Keys>();
+		input.onScreenControllReleased += key => released.Add(key);
+		Play("RightArrow*10", "Horizontal=-1*10", "tap BrakeButton_InGameInterface*10");
+		Assert.Equal(new[] { Keys.up, Keys.down, Keys.down }, released);
+	}
+
+	[Fact]
 	public void NumberKeysTransformToEveryFormButTheCurrentOne()
 	{
 		StartLevel();
@@ -49,6 +62,8 @@ public class DrivingTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Play("Alpha1", "wait 4");
 		Assert.Equal(CarTransforms.Truck, Object.FindObjectOfType<GenericCar>().form);
+		Play("Alpha3", "wait 4", "Escape", "DownArrow", "Return", "wait 3", "Alpha3", "wait 4");
+		Assert.Equal(CarTransforms.Drill, Object.FindObjectOfType<GenericCar>().form);
 	}
 
 	[Fact]
