@@ -192,7 +192,8 @@ public class PlayerInputView : MonoBehaviour
 	
 	/// <summary>
 	/// After a transform reverses, the tapped button (or the one its number key names) becomes
-	/// TruckButton and the rest get their original names back, so there is always a way back to the truck.
+	/// TruckButton and the rest get their original names back, so there is always a way back to
+	/// the truck.
 	/// </summary>
 	private void ChangeButton(int currentTransform , int oldTransform)
 	{
