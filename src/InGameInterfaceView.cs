@@ -46,7 +46,7 @@ public class InGameInterfaceView : GenericInterfaceView
 		Button1 = transform.Find ("TransformButtons/GunButton");
 		Button2 = transform.Find ("TransformButtons/DrillButton");
 		Button3 = transform.Find ("TransformButtons/HelicopterButton");
-		// InitBoxButtonList uses the controller at once, before the coroutine above may have got it.
+		// Taken here, not in the coroutine above, because InitBoxButtonList uses it at once.
 		inGameInterfaceController = GetComponent<InGameInterfaceController> ();
 		// Must run after Button1..3 are found above, because InitBoxButtonList copies those
 		// references into the selection lists.
@@ -87,7 +87,6 @@ public class InGameInterfaceView : GenericInterfaceView
 			yield return null;
 		}
 
-		inGameInterfaceController=base.gameObject.GetComponent<InGameInterfaceController>();
 		totalCoins= Singleton<GameManager>.Instance.GetGameStatus().GetTotalCoins();
 		// Per-level counters start at zero; the coin display adds them to the saved total, e.g.
 		// 120 saved plus 3 picked up shows 123.
