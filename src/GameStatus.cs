@@ -35,7 +35,7 @@ public class GameStatus
 		return savedProperties.totalCoins;
 	}
 
-	public CurrentLevelProperties GetCurretnLevelProperties()
+	public CurrentLevelProperties GetCurrentLevelProperties()
 	{
 		return currentLevelProperties;
 	}

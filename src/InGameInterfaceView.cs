@@ -111,11 +111,11 @@ public class InGameInterfaceView : GenericInterfaceView
 		
 		// Indices are zero-based, so pack 0, world 1, level 4 is shown as Pack1_World2_Level5.
 		GameObject.Find("LevelNameText").GetComponent<TextMesh>().text = "Pack" + 
-																		(Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties().currentPack+1) + 
+																		(Singleton<GameManager>.Instance.GetGameStatus().GetCurrentLevelProperties().currentPack+1) + 
 																		"_World" +
-																		(Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties().currentWorld+1) +
+																		(Singleton<GameManager>.Instance.GetGameStatus().GetCurrentLevelProperties().currentWorld+1) +
 																		"_Level" +
-																		(Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties().currentLevel+1);
+																		(Singleton<GameManager>.Instance.GetGameStatus().GetCurrentLevelProperties().currentLevel+1);
 	}
 	
 	/// <summary>

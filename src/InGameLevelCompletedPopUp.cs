@@ -11,7 +11,7 @@ public class InGameLevelCompletedPopUp : PanelView
 	{
 		if (IsOwnButton(button, AllButtons.NextButton))
 		{
-			Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties().currentLevel++;
+			Singleton<GameManager>.Instance.GetGameStatus().GetCurrentLevelProperties().currentLevel++;
 			LoadScene(SceneNames.Level, MenuInterfaces.InGameInterface);
 		}
 		base.PerformClickActions(button);

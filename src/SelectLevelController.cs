@@ -13,7 +13,7 @@ public class SelectLevelController : PanelView
 		int index = buttons.IndexOf(button.transform);
 		if (index >= 0 && button.name != AllButtons.BackButton.ToString())
 		{
-			CurrentLevelProperties level = Singleton<GameManager>.Instance.GetGameStatus().GetCurretnLevelProperties();
+			CurrentLevelProperties level = Singleton<GameManager>.Instance.GetGameStatus().GetCurrentLevelProperties();
 			if (panelType == PanelType.LevelSelect1)
 			{
 				level.currentWorld = index;

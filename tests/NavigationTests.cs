@@ -54,7 +54,7 @@ public class NavigationTests : GameTest
 		PlayerPrefs.SetInt("FirstMoveGuide", 1);
 		Title();
 		Play("Return", "RightArrow", "RightArrow", "Return", "DownArrow", "Return", "Return", "wait 1");
-		CurrentLevelProperties level = GameManager.Instance.GetGameStatus().GetCurretnLevelProperties();
+		CurrentLevelProperties level = GameManager.Instance.GetGameStatus().GetCurrentLevelProperties();
 		Assert.Equal(new[] { 2, 1, 0 }, new[] { level.currentWorld, level.currentPack, level.currentLevel });
 		Assert.Equal(PanelType.InGame, GameManager.curPanel);
 		Assert.Equal("Pack2_World3_Level1", Text("LevelNameText"));
