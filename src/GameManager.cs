@@ -46,7 +46,7 @@ public class GameManager : Singleton<GameManager>
 
 	public MenuInterfaces menuToLoad;
 
-	private SaveManager saveManger;
+	private SaveManager saveManager;
 
 	private ICloudSave<SavedProperties> cloudSaveManager;
 
@@ -150,7 +150,7 @@ public class GameManager : Singleton<GameManager>
 		}
 		if (showLogo)
 		{
-			SetLogoManger((ILogo)gameObject.AddComponent<LogoManager>());
+			SetLogoManager((ILogo)gameObject.AddComponent<LogoManager>());
 		}
 		// The save, loader, tween, input, text and sound services are always created, whatever the
 		// inspector flags say, so StartGameManager can use them without null checks.
@@ -165,12 +165,12 @@ public class GameManager : Singleton<GameManager>
 		// The text XML is read before StartGameManager, which sets the current language on this
 		// manager.
 		textManager.ReadXML("GameTextXML");
-		// StartGameManager must run after every Set call above, because it reads saveManger,
+		// StartGameManager must run after every Set call above, because it reads saveManager,
 		// soundManager and textManager.
 		StartGameManager();
 	}
 
-	private void OnEneble()
+	private void OnEnable()
 	{
 	}
 
@@ -178,9 +178,9 @@ public class GameManager : Singleton<GameManager>
 	{
 		// Both managers are null-checked because the logo manager only exists when showLogo is set
 		// and is cleared once its animation ends.
-		if (saveManger != null)
+		if (saveManager != null)
 		{
-			saveManger.onLoadingDone -= new LoadingDone(LocalLoadingIsDone);
+			saveManager.onLoadingDone -= new LoadingDone(LocalLoadingIsDone);
 		}
 		if (logoManager != null)
 		{
@@ -198,12 +198,12 @@ public class GameManager : Singleton<GameManager>
 
 	public void SetSaveManager(SaveManager _saveManager)
 	{
-		saveManger = _saveManager;
+		saveManager = _saveManager;
 	}
 
 	public SaveManager GetSaveManager()
 	{
-		return saveManger;
+		return saveManager;
 	}
 
 	public void SetAssetLoader(ILoader _assetLoader)
@@ -263,7 +263,7 @@ public class GameManager : Singleton<GameManager>
 		textManager = _textManager;
 	}
 
-	public IMultilanguage GetTextmanager()
+	public IMultilanguage GetTextManager()
 	{
 		if (textManager == null)
 		{
@@ -272,7 +272,7 @@ public class GameManager : Singleton<GameManager>
 		return textManager;
 	}
 
-	public void SetLogoManger(ILogo _logoManager)
+	public void SetLogoManager(ILogo _logoManager)
 	{
 		logoManager = _logoManager;
 	}
@@ -374,7 +374,7 @@ public class GameManager : Singleton<GameManager>
 	/// </summary>
 	public void StartGameManager()
 	{
-		if (saveManger == null)
+		if (saveManager == null)
 		{
 			Debug.LogError(this + " A valid implementation of ISave has not been set. \nPlease use SetGameManagerProperties to set one");
 		}
@@ -392,7 +392,7 @@ public class GameManager : Singleton<GameManager>
 		}
 		if (useLogo && logoManager == null)
 		{
-			Debug.LogError(this + " A valid implementation of ILogo has not been set. \nPlease use SetLogoManger(ILogo _logoManager) to set one");
+			Debug.LogError(this + " A valid implementation of ILogo has not been set. \nPlease use SetLogoManager(ILogo _logoManager) to set one");
 		}
 		DebugMessages.Write("Start game manager");
 		if (useCloudSave)
@@ -587,11 +587,11 @@ public class GameManager : Singleton<GameManager>
 	{
 		// The handler is attached before Load is called, so a completion event raised during Load
 		// is still received.
-		saveManger.onLoadingDone += new LoadingDone(LocalLoadingIsDone);
+		saveManager.onLoadingDone += new LoadingDone(LocalLoadingIsDone);
 		SetGameStatus(new GameStatus());
-		// saveManger is used both for SavedProperties and, through the cast, for SavedPacks.
+		// saveManager is used both for SavedProperties and, through the cast, for SavedPacks.
 		// LoadGameStatus replaces null results with defaults.
-		gameStatus.LoadGameStatus(saveManger.Load(), ((ISave<SavedPacks>)saveManger).Load());
+		gameStatus.LoadGameStatus(saveManager.Load(), ((ISave<SavedPacks>)saveManager).Load());
 	}
 
 	private void VideoIsComplete()
@@ -638,7 +638,7 @@ public class GameManager : Singleton<GameManager>
 
 	private void LocalLoadingIsDone(LoadMessages error)
 	{
-		saveManger.onLoadingDone -= new LoadingDone(LocalLoadingIsDone);
+		saveManager.onLoadingDone -= new LoadingDone(LocalLoadingIsDone);
 		DebugMessages.Write("load event received-> " + error);
 		if (error == LoadMessages.success)
 		{
@@ -655,7 +655,7 @@ public class GameManager : Singleton<GameManager>
 	/// </summary>
 	private void OnApplicationQuit()
 	{
-		saveManger.Save(gameStatus.savedProperties);
+		saveManager.Save(gameStatus.savedProperties);
 	}
 
     /// <summary>
