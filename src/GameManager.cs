@@ -142,26 +142,26 @@ public class GameManager : Singleton<GameManager>
 		SetGameManagerProperties(cloudSave, multilanguage, showLogo, showVideo);
 		if (cloudSave)
 		{
-			SetCloudSaveManager((ICloudSave<SavedProperties>)new CloudSaveManager());
+			SetCloudSaveManager(new CloudSaveManager());
 		}
 		if (multilanguage)
 		{
-			SetTextManager((IMultilanguage)new TextManager());
+			SetTextManager(new TextManager());
 		}
 		if (showLogo)
 		{
-			SetLogoManager((ILogo)gameObject.AddComponent<LogoManager>());
+			SetLogoManager(gameObject.AddComponent<LogoManager>());
 		}
 		// The save, loader, tween, input, text and sound services are always created, whatever the
 		// inspector flags say, so StartGameManager can use them without null checks.
 		SetSaveManager(new SaveManager());
-		SetAssetLoader((ILoader)gameObject.AddComponent<AssetsLoaderManager>());
-		SetTweenAnimation((ITweenAnimation)new TweenManager());
-		SetInputManager((IInput)gameObject.AddComponent<InputManager>());
+		SetAssetLoader(gameObject.AddComponent<AssetsLoaderManager>());
+		SetTweenAnimation(new TweenManager());
+		SetInputManager(gameObject.AddComponent<InputManager>());
 		// A TextManager is created here whether multilanguage is set or not, so textManager is
 		// never null by the time ReadXML and SetCurrentLanguage are called.
-		SetTextManager((IMultilanguage)new TextManager());
-		SetSoundManager((ISound)gameObject.AddComponent<SoundManager>());
+		SetTextManager(new TextManager());
+		SetSoundManager(gameObject.AddComponent<SoundManager>());
 		// The text XML is read before StartGameManager, which sets the current language on this
 		// manager.
 		textManager.ReadXML("GameTextXML");
