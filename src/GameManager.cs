@@ -132,8 +132,8 @@ public class GameManager : Singleton<GameManager>
 		// The manager must survive scene loads because it holds every service and listens for
 		// input in every scene.
 		UnityEngine.Object.DontDestroyOnLoad(gameObject);
-		// -1 keeps the screen from dimming or sleeping while the game runs.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming or sleeping while the game runs.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		DebugMessages.printToScreen = onScreenDebug;
 		if (onScreenDebug)
 		{

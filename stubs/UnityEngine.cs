@@ -666,6 +666,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>No renderer: the level asked for is kept.</summary>
 	public static class QualitySettings
 	{
