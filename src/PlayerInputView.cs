@@ -212,8 +212,7 @@ public class PlayerInputView : MonoBehaviour
 			}
 			if(isTransform)
 			{
-				string newname=CarTransforms.Truck.ToString();
-				currentTransformButton.name=newname+"Button";
+				currentTransformButton.name=CarTransforms.Truck.ToString()+"Button";
 			}
 			
 			for(int i=0;i<buttons.Length;i++)
@@ -477,16 +476,13 @@ public class PlayerInputView : MonoBehaviour
 	{
 		switch (GameManager.buttonIndex) {
 		case 0:
-			var TransformButtonBoxCollider1 = InGameInterfaceView.Instance.Button1.GetComponentInChildren<BoxCollider>().gameObject;
-			PerformButtonClickActions (TransformButtonBoxCollider1);
+			PerformButtonClickActions (InGameInterfaceView.Instance.Button1.GetComponentInChildren<BoxCollider>().gameObject);
 			break;
 		case 1:
-			var TransformButtonBoxCollider2 = InGameInterfaceView.Instance.Button2.GetComponentInChildren<BoxCollider>().gameObject;
-			PerformButtonClickActions (TransformButtonBoxCollider2);
+			PerformButtonClickActions (InGameInterfaceView.Instance.Button2.GetComponentInChildren<BoxCollider>().gameObject);
 			break;
 		case 2:
-			var TransformButtonBoxCollider3 = InGameInterfaceView.Instance.Button3.GetComponentInChildren<BoxCollider>().gameObject;
-			PerformButtonClickActions (TransformButtonBoxCollider3);
+			PerformButtonClickActions (InGameInterfaceView.Instance.Button3.GetComponentInChildren<BoxCollider>().gameObject);
 			break;
 		}
 	}
