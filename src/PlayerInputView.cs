@@ -230,9 +230,9 @@ public class PlayerInputView : MonoBehaviour
 				}
 			}
 			
-			// Form numbers: 3 disables the arrows and uses the chopper icon on fire; 1 is the gun
-			// form with the fire icon.
-			if(currentTransform==3){
+			// The helicopter disables the arrows and uses the chopper icon on fire; the gun form
+			// uses the fire icon.
+			if(currentTransform==(int)CarTransforms.Helicopter){
 				inGameInterfaceController.fireButtonIcon.sprite=inGameInterfaceController.chopperIcon;
 				inGameInterfaceController.leftArrow.SetActive(false);
 				inGameInterfaceController.rightArrow.SetActive(false);
@@ -248,7 +248,7 @@ public class PlayerInputView : MonoBehaviour
 				}
 			}
 			
-			if(currentTransform==1)
+			if(currentTransform==(int)CarTransforms.Gun)
 			{ 
 				if(PlayerPrefs.GetInt("FirstGun",0) == 0)
 				{
@@ -261,13 +261,13 @@ public class PlayerInputView : MonoBehaviour
 				inGameInterfaceController.leftArrow.SetActive(true);
 				inGameInterfaceController.rightArrow.SetActive(true);
 			}
-			if(currentTransform==2)
+			if(currentTransform==(int)CarTransforms.Drill)
 			{
 				inGameInterfaceController.fireButtonIcon.sprite=null;
 				inGameInterfaceController.leftArrow.SetActive(true);
 				inGameInterfaceController.rightArrow.SetActive(true);
 			}
-			if(currentTransform==0)
+			if(currentTransform==(int)CarTransforms.Truck)
 			{
 				inGameInterfaceController.fireButtonIcon.sprite=null;
 				inGameInterfaceController.leftArrow.SetActive(true);
