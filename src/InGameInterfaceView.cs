@@ -374,7 +374,7 @@ public class InGameInterfaceView : GenericInterfaceView
 		// Destroys any hand left from an earlier level before making a new one, parented to this
 		// view so it goes away with it.
 		Destroy (Singleton<GameManager>.Instance.joyHand);
-		Singleton<GameManager>.Instance.joyHand = Instantiate (Singleton<GameManager>.Instance.joyHandPre) as GameObject;
+		Singleton<GameManager>.Instance.joyHand = Instantiate (Singleton<GameManager>.Instance.joyHandPre);
 		Singleton<GameManager>.Instance.joyHand.transform.parent = this.transform;
 		Singleton<GameManager>.Instance.joyHand.layer = 10;
 		StartCoroutine (InitBoxButtonList ());
