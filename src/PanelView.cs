@@ -37,7 +37,7 @@ public class PanelView : GenericInterfaceView
 		GameManager gameManager = Singleton<GameManager>.Instance;
 		if (!gameManager.joyHand)
 		{
-			gameManager.joyHand = (GameObject)Object.Instantiate(gameManager.joyHandPre);
+			gameManager.joyHand = Object.Instantiate(gameManager.joyHandPre);
 		}
 		UpdateHandPosition();
 	}
